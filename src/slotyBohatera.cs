@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class slotyBohatera : MonoBehaviour {
+    /// <summary>
+    /// Becomes true when a local player has already registered with ManagerGry by the time Start
+    /// runs.
+    /// </summary>
+    private bool fLokalny;
+    [SerializeField]
+    GameObject prefabUkladCelowniczy;
+    public Transform slotKamery;
+    public Transform slotCelownika;
+
+    void Start()
+    {
+        if(ManagerGry.instancja.objektGraczLokalny != null) {
+            fLokalny = true;
+        }
+
+        if(fLokalny) {
+            var objGracza = Instantiate(prefabUkladCelowniczy);
+            // Parented to the aim slot so the aiming rig follows the hero.
+            objGracza.transform.SetParent(slotCelownika);
+            objGracza.transform.position = slotCelownika.position;
+        }
+    }
+}
