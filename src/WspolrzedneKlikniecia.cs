@@ -12,6 +12,7 @@ public partial class WspolrzedneKlikniecia : MonoBehaviour {
 	[SerializeField] MeshCollider koliderTerenu;
 	[SerializeField] Transform celownikZPlaca;
 	Ray promien;
+	public Vector3 pozycjaKlikniecia;
 
 	void PozycjaKliknieciaWTeren() {
 		// Any held touch passes this gate, but the ray only switches to the touch point when that

@@ -9,6 +9,7 @@ public partial class ruchKamery : MonoBehaviour {
 	public float PredkoscRotacji = 5;
 	public bool fPatrzaNaGracza = false;
 	public bool fObrocNaGracza = false;
+	public Vector3 ofsetKamery;
 
 	void Start() {
 	}
