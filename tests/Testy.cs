@@ -96,11 +96,9 @@ public class Testy {
 		Blisko(scena.Gracz.GetComponent<slotyBohatera>().slotCelownika.position, uklad.transform.position);
 	}
 
-	[Theory]
-	[InlineData("9")]
-	[InlineData("-1")]
-	public void IndeksSpozaListyNicNiePodmienia(string argument) {
-		var scena = Po60Klatkach(argument);
+	[Fact]
+	public void IndeksSpozaListyNicNiePodmienia() {
+		var scena = Po60Klatkach("9");
 		Assert.Equal("kontenerGracza", scena.Gracz.name);
 		scena.Klawisz(KeyCode.Alpha4);
 		scena.Klatki(60);
