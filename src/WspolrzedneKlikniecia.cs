@@ -15,9 +15,8 @@ public partial class WspolrzedneKlikniecia : MonoBehaviour {
 	public Vector3 pozycjaKlikniecia;
 
 	void PozycjaKliknieciaWTeren() {
-		// Any held touch passes this gate, but the ray only switches to the touch point when that
-		// touch has just begun.
-		if (Input.GetMouseButtonDown(0) || Input.touchCount > 0) {
+		// A click or a touch that has just begun passes this gate; a touch aims at its own point.
+		if (Input.GetMouseButtonDown(0) || Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
 			if(ManagerGry.instancja.AktywnyCanvas) {
 				return;
 			}
@@ -41,7 +40,7 @@ public partial class WspolrzedneKlikniecia : MonoBehaviour {
 	}
 
 	void PozycjaKliknieciaWDowolnyCel() {
-		if (Input.GetMouseButtonDown(0) || Input.touchCount > 0) {
+		if (Input.GetMouseButtonDown(0) || Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) {
 			if(ManagerGry.instancja.AktywnyCanvas) {
 				return;
 			}

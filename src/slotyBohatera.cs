@@ -3,8 +3,8 @@ using UnityEngine.Networking;
 
 public class slotyBohatera : MonoBehaviour {
     /// <summary>
-    /// Becomes true when a local player has already registered with ManagerGry by the time Start
-    /// runs.
+    /// Becomes true when this hero is the local player and one has already registered with
+    /// ManagerGry by the time Start runs.
     /// </summary>
     private bool fLokalny;
     [SerializeField]
@@ -14,7 +14,7 @@ public class slotyBohatera : MonoBehaviour {
 
     void Start()
     {
-        if(ManagerGry.instancja.objektGraczLokalny != null) {
+        if(ManagerGry.instancja.objektGraczLokalny != null && GetComponent<NetworkBehaviour>().isLocalPlayer) {
             fLokalny = true;
         }
 

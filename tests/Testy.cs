@@ -81,6 +81,10 @@ public class Testy {
 		scena.Dotyk(200, 450);
 		scena.Klatki(1);
 		Assert.Equal(punktDotyku, scena.celownik.transform.position);
+		// palec trzymany dalej: bez nowego strzału
+		Input.touches.Add(new Touch { phase = TouchPhase.Stationary, position = new Vector2(200, 450) });
+		scena.Klatki(2);
+		Assert.Equal(3, Object.FindObjectsOfType<pocisk>().Length);
 	}
 
 	[Fact]
@@ -89,6 +93,8 @@ public class Testy {
 		scena.Klatki(27);
 		Assert.Equal("postac2", scena.Gracz.name);
 		Assert.Single(Object.FindObjectsOfType<kontenerGracza>());
+		// bohater innego gracza
+		Object.Instantiate(GameManager.gameManager.GetComponent<ManagerSieci>().prefabPostaci[1]);
 		scena.Klatki(50);
 		Assert.Empty(Object.FindObjectsOfType<kontenerGracza>());
 		var uklad = Object.FindObjectsOfType<ukladCelowniczy>().Single();
