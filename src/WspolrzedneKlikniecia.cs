@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public partial class WspolrzedneKlikniecia : MonoBehaviour {
+public class WspolrzedneKlikniecia : MonoBehaviour {
 	/// <summary>
 	/// Resolved in Start from Camera.main, so the scene needs a camera tagged MainCamera before any
 	/// click is read.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ruchKamery : MonoBehaviour {
+public class ruchKamery : MonoBehaviour {
 	public Transform Gracz;
 
 	[Range(0.1f, 1f)]
