@@ -45,13 +45,11 @@ public class kontenerGracza : NetworkBehaviour {
 		// Keys 3 and 4 request character indices 3 and 4; indices outside prefabPostaci are
 		// ignored on the server.
 		if (Input.GetKeyDown(KeyCode.Alpha3)) {
-			int id = 3;
-			CmdZmienPrefabrykatGracza(id);
+			CmdZmienPrefabrykatGracza(3);
 		}
 
 		if (Input.GetKeyDown(KeyCode.Alpha4)) {
-			int id = 4;
-			CmdZmienPrefabrykatGracza(id);
+			CmdZmienPrefabrykatGracza(4);
 		}
 	}
 
@@ -68,7 +66,7 @@ public class kontenerGracza : NetworkBehaviour {
 			gameObject.GetComponent<Rigidbody>().transform.rotation = Quaternion.LookRotation(move);
 
 			// Below 0.5 magnitude the hero only turns and does not move.
-			if (!(move.magnitude > 0.5f)) return;
+			if (move.magnitude <= 0.5f) return;
 			gameObject.GetComponent<Rigidbody>().transform.Translate(move * moveSpeed * Time.deltaTime, Space.World);
 		}
 	}
@@ -76,7 +74,6 @@ public class kontenerGracza : NetworkBehaviour {
 	[Command]
 	public void CmdZmienPrefabrykatGracza(int id) {
 		//w tej funkcji musimy zabawić się z hierarchią. http://answers.unity.com/answers/1348256/view.html
-		NetworkConnection playerConnection = connectionToClient;
 		// ElementAtOrDefault returns null past the end, so both checks drop invalid indices
 		// without spawning.
 		if (id < 0) {
@@ -93,7 +90,7 @@ public class kontenerGracza : NetworkBehaviour {
 		}
 		// The old object is destroyed a second later, after ownership has moved to the new one.
 		Destroy(gameObject, 1f);
-		NetworkServer.ReplacePlayerForConnection(playerConnection, gobj);
+		NetworkServer.ReplacePlayerForConnection(connectionToClient, gobj);
 
 	}
 }

@@ -89,17 +89,14 @@ public class ruchBohatera : NetworkBehaviour {
 		// the ground.
 		Vector3 pozycjaCelownika = new Vector3(ManagerGry.instancja.GetComponent<WspolrzedneKlikniecia>().pozycjaKlikniecia.x, gameObject.GetComponent<Rigidbody>().transform.position.y,
 			ManagerGry.instancja.GetComponent<WspolrzedneKlikniecia>().pozycjaKlikniecia.z);
-		Vector3 pozycjaCelownikaDolna = new Vector3(ManagerGry.instancja.GetComponent<WspolrzedneKlikniecia>().pozycjaKlikniecia.x,
-			ManagerGry.instancja.GetComponent<WspolrzedneKlikniecia>().pozycjaKlikniecia.y, ManagerGry.instancja.GetComponent<WspolrzedneKlikniecia>().pozycjaKlikniecia.z);
+		Vector3 pozycjaCelownikaDolna = ManagerGry.instancja.GetComponent<WspolrzedneKlikniecia>().pozycjaKlikniecia;
 
-		Rigidbody rachunekRB = gameObject.GetComponent<Rigidbody>();
-		rachunekRB.transform.LookAt(pozycjaCelownika);      //korpus celuje w lokację kliknięcia ( żeby w razie strzelenia z karabinu nie celował gdzieś w niebo)
+		gameObject.GetComponent<Rigidbody>().transform.LookAt(pozycjaCelownika);      //korpus celuje w lokację kliknięcia ( żeby w razie strzelenia z karabinu nie celował gdzieś w niebo)
 
 		//OPCJA gdy kula na placu
-		Transform slotPociskuTransform = slotNaPocisk;
 		// The barrel slot points at the true hit point, height included, so shots can go downward
 		// to the ground.
-		slotPociskuTransform.LookAt(pozycjaCelownikaDolna);
-		CmdStrzelaj(slotPociskuTransform.forward);
+		slotNaPocisk.LookAt(pozycjaCelownikaDolna);
+		CmdStrzelaj(slotNaPocisk.forward);
 	}
 }
