@@ -18,8 +18,8 @@ public class ruchKamery : MonoBehaviour {
 		if (fObrocNaGracza) {
 			// Turns the offset around world up by horizontal mouse motion times PredkoscRotacji
 			// degrees.
-			Quaternion kamerCamAngle = Quaternion.AngleAxis(Input.GetAxis("Mouse X") * PredkoscRotacji, Vector3.up);
-			ofsetKamery = kamerCamAngle * ofsetKamery;
+			Quaternion obrotKamery = Quaternion.AngleAxis(Input.GetAxis("Mouse X") * PredkoscRotacji, Vector3.up);
+			ofsetKamery = obrotKamery * ofsetKamery;
 		}
 
 		Vector3 actualCamPosition = Gracz.position + ofsetKamery;
@@ -35,13 +35,13 @@ public class ruchKamery : MonoBehaviour {
 		if (Input.GetKey(KeyCode.LeftArrow)) {
 			// Vector3.left.x is -1, so the left arrow turns by -PredkoscRotacji degrees per frame
 			// and the right arrow by +PredkoscRotacji.
-			Quaternion kamerCamAngle = Quaternion.AngleAxis(Vector3.left.x * PredkoscRotacji, Vector3.up);
-			ofsetKamery = kamerCamAngle * ofsetKamery;
+			Quaternion obrotKamery = Quaternion.AngleAxis(Vector3.left.x * PredkoscRotacji, Vector3.up);
+			ofsetKamery = obrotKamery * ofsetKamery;
 		}
 
 		if (Input.GetKey(KeyCode.RightArrow)) {
-			Quaternion kamerCamAngle = Quaternion.AngleAxis(-Vector3.left.x * PredkoscRotacji, Vector3.up);
-			ofsetKamery = kamerCamAngle * ofsetKamery;
+			Quaternion obrotKamery = Quaternion.AngleAxis(-Vector3.left.x * PredkoscRotacji, Vector3.up);
+			ofsetKamery = obrotKamery * ofsetKamery;
 		}
 		Vector3 actualCamPosition = Gracz.position + ofsetKamery;
 		transform.position = Vector3.Slerp(transform.position, actualCamPosition, wspWygladzenia);

@@ -19,10 +19,10 @@ public class slotyBohatera : MonoBehaviour {
         }
 
         if(fLokalny) {
-            var objGracza = Instantiate(prefabUkladCelowniczy);
+            var objUkladCelowniczy = Instantiate(prefabUkladCelowniczy);
             // Parented to the aim slot so the aiming rig follows the hero.
-            objGracza.transform.SetParent(slotCelownika);
-            objGracza.transform.position = slotCelownika.position;
+            objUkladCelowniczy.transform.SetParent(slotCelownika);
+            objUkladCelowniczy.transform.position = slotCelownika.position;
         }
     }
 }
